@@ -1,0 +1,101 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Web;
+using System.Web.Mvc;
+using Mini_Dic.Models;
+using System.Windows.Forms;
+
+namespace Mini_Dic.Controllers
+{
+    public class AdminController : Controller
+    {
+        IAdminRepository rep;
+        MiniDicDataEntities mdd = new MiniDicDataEntities();
+        public AdminController(IAdminRepository obj)
+        {
+            rep = obj;
+        }
+        public ActionResult Index()
+        {
+            MiniDicDataEntities mdd = new MiniDicDataEntities();
+            return View(mdd.Dictionaries.ToList());
+        }
+        [HttpPost]
+        public ActionResult AddWord(Dictionary d,string[] Syno)
+        {
+            for (int i = 0; i < Request.Files.Count; i++)
+            {
+                HttpPostedFileBase file = Request.Files[i];
+                string fileName = Path.GetFileName(file.FileName);
+                file.SaveAs(Server.MapPath("~\\audios\\" + fileName));
+
+                d.Audio = fileName;
+            }
+                if (Syno != null)
+                {
+                    d.Synonyms = d.Synonyms + ",";
+                    foreach (var a in Syno)
+                    {
+                        if (Syno[Syno.Length - 1].Equals(a))
+                        {
+                            d.Synonyms = d.Synonyms + a;
+                        }
+                        else
+                        {
+                            d.Synonyms = d.Synonyms + a + ",";
+                        }
+                    }
+                }
+                
+            int user = rep.AddWord(d);
+            if (user==4)
+            {
+                System.Windows.Forms.MessageBox.Show("Wrong File Uplaoded");
+                return RedirectToAction("/Account/Register");
+            }
+            if (user == 1)
+            {
+                System.Windows.Forms.MessageBox.Show("Word already exists");
+                return RedirectToAction("Register");
+            }
+            return Redirect("/Dictionary/Dictionary");
+        }
+        public ActionResult Update()
+        {
+            ViewBag.Dic = mdd.Dictionaries.ToList();
+            return View();
+        }
+        public ActionResult UpdateWord(int WordId)
+        {
+            Dictionary d= rep.findWord(WordId);
+            return View("UpdateWord",d);
+        }
+        public ActionResult Updates(Dictionary d)
+        {
+            rep.update(d);
+            return Redirect("/Dictionary/Dictionary");
+        }
+        public ActionResult Delete()
+        {
+            ViewBag.Dic = mdd.Dictionaries.ToList();
+            return View();
+        }
+        public ActionResult DeleteWord(string WordId)
+        {
+            bool d = rep.DeleteWord(WordId);
+            if (d)
+            {
+                return RedirectToAction("Delete");
+            }
+            return Redirect("/Dictionary/Search");
+        }
+        public ActionResult SignOut()
+        {
+            Session["id"] = null;
+            Session["Type"] = null;
+            return Redirect("/Home/Index");
+        }
+    }
+}
