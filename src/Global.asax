@@ -1,0 +1,1 @@
+<%@ Application Inherits="Mini_Dic.MvcApplication" Language="C#" %>
