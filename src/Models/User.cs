@@ -1,0 +1,15 @@
+namespace Mini_Dic.Models
+{
+    using System;
+    using System.Collections.Generic;
+    
+    public class User
+    {
+        public int Id { get; set; }
+        public string Name { get; set; }
+        public string Email { get; set; }
+        public string Passwords { get; set; }
+        public string Picture { get; set; }
+        public string Type { get; set; }
+    }
+}
