@@ -53,7 +53,7 @@ namespace Mini_Dic.Controllers
             {
                 HttpPostedFileBase file = Request.Files[i];
                 string fileName = Path.GetFileName(file.FileName);
-                file.SaveAs(Server.MapPath("~\\image\\" + fileName));
+                file.SaveAs(Server.MapPath("~/image/" + fileName));
                 u.Picture = fileName;
             }
             u.Type = "User";

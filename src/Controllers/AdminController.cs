@@ -29,7 +29,7 @@ namespace Mini_Dic.Controllers
             {
                 HttpPostedFileBase file = Request.Files[i];
                 string fileName = Path.GetFileName(file.FileName);
-                file.SaveAs(Server.MapPath("~\\audios\\" + fileName));
+                file.SaveAs(Server.MapPath("~/audios/" + fileName));
 
                 d.Audio = fileName;
             }
