@@ -1,61 +1,50 @@
-// Stand-in for the WebActivatorEx package, which no registry here serves: runs the start and shutdown methods its attributes name.
+// Stand-in for the WebActivatorEx package, which no registry here serves: runs the methods its attributes name at start and shutdown.
 using System;
 using System.Reflection;
 using System.Web.Hosting;
 
-[assembly: System.Web.PreApplicationStartMethod(typeof(WebActivatorEx.ActivationManager), "Run")]
+[assembly: System.Web.PreApplicationStartMethod(typeof(WebActivatorEx.PreApplicationStartMethodAttribute), "Run")]
 
 namespace WebActivatorEx
 {
-    public abstract class MethodAttribute : Attribute
+    [AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
+    public class PreApplicationStartMethodAttribute : Attribute
     {
-        readonly Type type;
-        readonly string methodName;
+        MethodInfo method;
 
-        protected MethodAttribute(Type type, string methodName)
+        public PreApplicationStartMethodAttribute(Type type, string methodName)
         {
-            this.type = type;
-            this.methodName = methodName;
+            method = type.GetMethod(methodName);
         }
 
-        public void Invoke()
-        {
-            type.GetMethod(methodName, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Invoke(null, null);
-        }
-    }
-
-    [AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
-    public class PreApplicationStartMethodAttribute : MethodAttribute
-    {
-        public PreApplicationStartMethodAttribute(Type type, string methodName) : base(type, methodName) { }
-    }
-
-    [AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
-    public class ApplicationShutdownMethodAttribute : MethodAttribute
-    {
-        public ApplicationShutdownMethodAttribute(Type type, string methodName) : base(type, methodName) { }
-    }
-
-    public class ActivationManager : IRegisteredObject
-    {
         public static void Run()
         {
-            InvokeAll<PreApplicationStartMethodAttribute>();
-            HostingEnvironment.RegisterObject(new ActivationManager());
-        }
-
-        static void InvokeAll<T>() where T : MethodAttribute
-        {
-            foreach (T attribute in typeof(ActivationManager).Assembly.GetCustomAttributes<T>())
+            Assembly assembly = typeof(PreApplicationStartMethodAttribute).Assembly;
+            foreach (var start in assembly.GetCustomAttributes<PreApplicationStartMethodAttribute>())
             {
-                attribute.Invoke();
+                start.method.Invoke(null, null);
             }
+            foreach (var stop in assembly.GetCustomAttributes<ApplicationShutdownMethodAttribute>())
+            {
+                HostingEnvironment.RegisterObject(stop);
+            }
+        }
+    }
+
+    [AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
+    public class ApplicationShutdownMethodAttribute : Attribute, IRegisteredObject
+    {
+        MethodInfo method;
+
+        public ApplicationShutdownMethodAttribute(Type type, string methodName)
+        {
+            method = type.GetMethod(methodName);
         }
 
         public void Stop(bool immediate)
         {
             HostingEnvironment.UnregisterObject(this);
-            InvokeAll<ApplicationShutdownMethodAttribute>();
+            method.Invoke(null, null);
         }
     }
 }

@@ -5,11 +5,6 @@ namespace Mini_Dic.Models
     
     public class MiniDicDataEntities : DbContext
     {
-        static MiniDicDataEntities()
-        {
-            Database.SetInitializer<MiniDicDataEntities>(null);
-        }
-
         public MiniDicDataEntities()
             : base("name=MiniDicDataEntities")
         {
