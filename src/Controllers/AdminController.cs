@@ -53,12 +53,12 @@ namespace Mini_Dic.Controllers
             if (user==4)
             {
                 System.Windows.Forms.MessageBox.Show("Wrong File Uplaoded");
-                return RedirectToAction("/Account/Register");
+                return RedirectToAction("Index");
             }
             if (user == 1)
             {
                 System.Windows.Forms.MessageBox.Show("Word already exists");
-                return RedirectToAction("Register");
+                return RedirectToAction("Index");
             }
             return Redirect("/Dictionary/Dictionary");
         }
