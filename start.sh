@@ -4,7 +4,7 @@ cd "$(dirname "$0")"
 dotnet build src
 [ -f src/App_Data/MiniDic.db ] || sqlite3 src/App_Data/MiniDic.db < src/App_Data/MiniDic.sql
 mkdir -p src/image src/audios run
-trap 'kill $(jobs -p) 2>/dev/null' EXIT
+trap 'kill $(jobs -p)' EXIT
 if [ -z "$DISPLAY" ]; then
     Xvfb :99 &
     export DISPLAY=:99
@@ -16,9 +16,6 @@ pid $PWD/run/nginx.pid;
 error_log $PWD/run/error.log;
 events {}
 http {
-    access_log $PWD/run/access.log;
-    client_body_temp_path $PWD/run;
-    fastcgi_temp_path $PWD/run;
     client_max_body_size 20m;
     server {
         listen 127.0.0.1:${PORT:-8080};

@@ -1,1 +1,1 @@
-<%@ Application Inherits="Mini_Dic.MvcApplication" Language="C#" %>
+<%@ Application Inherits="Mini_Dic.MvcApplication" %>

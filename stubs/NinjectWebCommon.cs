@@ -1,4 +1,4 @@
-// Stand-in for the Ninject.Web.Common package, which no registry here serves: hands the kernel to MVC's DependencyResolver.
+// Stand-in for the Ninject.Web.Common package, which no registry here serves.
 using System;
 using System.Web;
 using System.Web.Mvc;
@@ -9,10 +9,7 @@ namespace Ninject.Web.Common
     {
         static IKernel kernel;
 
-        public IKernel Kernel
-        {
-            get { return kernel; }
-        }
+        public IKernel Kernel => kernel;
 
         public void Initialize(Func<IKernel> createKernelCallback)
         {

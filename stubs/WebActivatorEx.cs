@@ -1,4 +1,4 @@
-// Stand-in for the WebActivatorEx package, which no registry here serves: runs the methods its attributes name at start and shutdown.
+// Stand-in for the WebActivatorEx package, which no registry here serves.
 using System;
 using System.Reflection;
 using System.Web.Hosting;
@@ -7,7 +7,6 @@ using System.Web.Hosting;
 
 namespace WebActivatorEx
 {
-    [AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
     public class PreApplicationStartMethodAttribute : Attribute
     {
         MethodInfo method;
@@ -20,18 +19,11 @@ namespace WebActivatorEx
         public static void Run()
         {
             Assembly assembly = typeof(PreApplicationStartMethodAttribute).Assembly;
-            foreach (var start in assembly.GetCustomAttributes<PreApplicationStartMethodAttribute>())
-            {
-                start.method.Invoke(null, null);
-            }
-            foreach (var stop in assembly.GetCustomAttributes<ApplicationShutdownMethodAttribute>())
-            {
-                HostingEnvironment.RegisterObject(stop);
-            }
+            assembly.GetCustomAttribute<PreApplicationStartMethodAttribute>().method.Invoke(null, null);
+            HostingEnvironment.RegisterObject(assembly.GetCustomAttribute<ApplicationShutdownMethodAttribute>());
         }
     }
 
-    [AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
     public class ApplicationShutdownMethodAttribute : Attribute, IRegisteredObject
     {
         MethodInfo method;

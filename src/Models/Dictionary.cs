@@ -1,8 +1,5 @@
 namespace Mini_Dic.Models
 {
-    using System;
-    using System.Collections.Generic;
-    
     public class Dictionary
     {
         public int Id { get; set; }

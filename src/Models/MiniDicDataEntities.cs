@@ -1,6 +1,5 @@
 namespace Mini_Dic.Models
 {
-    using System;
     using System.Data.Entity;
     
     public class MiniDicDataEntities : DbContext
