@@ -25,11 +25,8 @@ namespace Mini_Dic.Controllers
             }
             ViewBag.Words = Words;
             ViewBag.Synonyms = rep.SearchSynonym(Words);
-            if (Session["id"] != null)
-            {
-                int id = (int)Session["id"];
-                ViewBag.Dics = mdd.UserDictionaries.Where(x => x.UserId == id).ToList();
-            }
+            int? id = (int?)Session["id"];
+            ViewBag.Dics = mdd.UserDictionaries.Where(x => x.UserId == id).ToList();
             return View(rep.SearchWords(Words));
         }
         public JsonResult SearchPart(string Words)

@@ -15,11 +15,7 @@ namespace Mini_Dic.Controllers
         }
         public ActionResult Index()
         {
-            if (Session["id"] == null)
-            {
-                return View();
-            }
-            int id = (int)Session["id"];
+            int? id = (int?)Session["id"];
             return View(mdd.UserDictionaries.Where(x => x.UserId == id).ToList());
         }
         [HttpPost]
