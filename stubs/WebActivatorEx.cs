@@ -1,7 +1,6 @@
 // Stand-in for the WebActivatorEx package, which no registry here serves.
 using System;
 using System.Reflection;
-using System.Web.Hosting;
 
 [assembly: System.Web.PreApplicationStartMethod(typeof(WebActivatorEx.PreApplicationStartMethodAttribute), "Run")]
 
@@ -18,25 +17,12 @@ namespace WebActivatorEx
 
         public static void Run()
         {
-            Assembly assembly = typeof(PreApplicationStartMethodAttribute).Assembly;
-            assembly.GetCustomAttribute<PreApplicationStartMethodAttribute>().method.Invoke(null, null);
-            HostingEnvironment.RegisterObject(assembly.GetCustomAttribute<ApplicationShutdownMethodAttribute>());
+            typeof(PreApplicationStartMethodAttribute).Assembly.GetCustomAttribute<PreApplicationStartMethodAttribute>().method.Invoke(null, null);
         }
     }
 
-    public class ApplicationShutdownMethodAttribute : Attribute, IRegisteredObject
+    public class ApplicationShutdownMethodAttribute : Attribute
     {
-        MethodInfo method;
-
-        public ApplicationShutdownMethodAttribute(Type type, string methodName)
-        {
-            method = type.GetMethod(methodName);
-        }
-
-        public void Stop(bool immediate)
-        {
-            HostingEnvironment.UnregisterObject(this);
-            method.Invoke(null, null);
-        }
+        public ApplicationShutdownMethodAttribute(Type type, string methodName) { }
     }
 }
