@@ -2,6 +2,7 @@ using Mini_Dic.Models;
 using System;
 using System.Linq;
 using System.Web;
+using System.Web.Helpers;
 
 namespace Mini_Dic.Models
 {
@@ -73,6 +74,7 @@ namespace Mini_Dic.Models
             {
                 return 4;
             }
+            u.Passwords = Crypto.HashPassword(u.Passwords);
             mdd.Users.Add(u);
             mdd.SaveChanges();
             return 0;
@@ -85,7 +87,7 @@ namespace Mini_Dic.Models
 
             try
             {
-                user_data = mdd.Users.First(user => user.Name == Name && user.Passwords==Password);
+                user_data = mdd.Users.Where(user => user.Name == Name).AsEnumerable().First(user => Crypto.VerifyHashedPassword(user.Passwords, Password));
             }
             catch
             {
