@@ -17,6 +17,13 @@ namespace Mini_Dic.Controllers
         {
             rep = obj;
         }
+        protected override void OnActionExecuting(ActionExecutingContext filterContext)
+        {
+            if ((string)Session["Type"] != "Admin" && filterContext.ActionDescriptor.ActionName != "SignOut")
+            {
+                filterContext.Result = Redirect("/Account/Login");
+            }
+        }
         public ActionResult Index()
         {
             MiniDicDataEntities mdd = new MiniDicDataEntities();
