@@ -52,14 +52,14 @@ namespace Mini_Dic.Controllers
             for (int i = 0; i < Request.Files.Count; i++)
             {
                 HttpPostedFileBase file = Request.Files[i];
-                string fileName = Path.GetFileName(file.FileName);
-                file.SaveAs(Server.MapPath("~/image/" + fileName));
+                string fileName = Guid.NewGuid() + Path.GetFileName(file.FileName);
                 u.Picture = fileName;
             }
             u.Type = "User";
             int data=rep.RegisterRequest(u);
             if (data==0)
             {
+                Request.Files[Request.Files.Count - 1].SaveAs(Server.MapPath("~/image/" + u.Picture));
                 ViewBag.Error = null;
                 return View("Login");
             }

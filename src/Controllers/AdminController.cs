@@ -35,8 +35,7 @@ namespace Mini_Dic.Controllers
             for (int i = 0; i < Request.Files.Count; i++)
             {
                 HttpPostedFileBase file = Request.Files[i];
-                string fileName = Path.GetFileName(file.FileName);
-                file.SaveAs(Server.MapPath("~/audios/" + fileName));
+                string fileName = Guid.NewGuid() + Path.GetFileName(file.FileName);
 
                 d.Audio = fileName;
             }
@@ -67,6 +66,7 @@ namespace Mini_Dic.Controllers
                 System.Windows.Forms.MessageBox.Show("Word already exists");
                 return RedirectToAction("Index");
             }
+            Request.Files[Request.Files.Count - 1].SaveAs(Server.MapPath("~/audios/" + d.Audio));
             return Redirect("/Dictionary/Dictionary");
         }
         public ActionResult Update()
