@@ -5,10 +5,6 @@ dotnet build src
 [ -f src/App_Data/MiniDic.db ] || sqlite3 src/App_Data/MiniDic.db < src/App_Data/MiniDic.sql
 mkdir -p src/image src/audios run
 trap 'kill $(jobs -p)' EXIT
-if [ -z "$DISPLAY" ]; then
-    Xvfb :99 &
-    export DISPLAY=:99
-fi
 LD_LIBRARY_PATH=$PWD/src/bin fastcgi-mono-server4 /applications=/:$PWD/src /socket=tcp:127.0.0.1:9000 &
 cat > run/nginx.conf <<CONF
 daemon off;

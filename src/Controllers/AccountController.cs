@@ -65,33 +65,33 @@ namespace Mini_Dic.Controllers
             }
             else if(data==1)
             {
-                System.Windows.Forms.MessageBox.Show("User Name Already Exist");
+                TempData["Error"] = "User Name Already Exist";
                 ViewBag.Error = "1";
                 return RedirectToAction("Register");
             }
             else if (data == 2)
             {
-                System.Windows.Forms.MessageBox.Show("Email Already Exists");
+                TempData["Error"] = "Email Already Exists";
                 ViewBag.Error = "2";
                 return RedirectToAction("Register");
             }
             else if(data==3)
             {
                 ViewBag.Error = "3";
-                System.Windows.Forms.MessageBox.Show(" User Name with the Email Already Exists");
+                TempData["Error"] = " User Name with the Email Already Exists";
                 return RedirectToAction("Register");
             }
             
             else if (data == -1)
             {
                
-                System.Windows.Forms.MessageBox.Show("Exception");
+                TempData["Error"] = "Exception";
                 return RedirectToAction("Register");
             }
             else if(data == 4)
             {
                 ViewBag.Error = "4";
-                System.Windows.Forms.MessageBox.Show("Wrong file uploaded");
+                TempData["Error"] = "Wrong file uploaded";
                 return RedirectToAction("Register");
             }
             else

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Web;
 using System.Web.Mvc;
 using Mini_Dic.Models;
-using System.Windows.Forms;
 
 namespace Mini_Dic.Controllers
 {
@@ -58,12 +57,12 @@ namespace Mini_Dic.Controllers
             int user = rep.AddWord(d);
             if (user==4)
             {
-                System.Windows.Forms.MessageBox.Show("Wrong File Uplaoded");
+                TempData["Error"] = "Wrong File Uplaoded";
                 return RedirectToAction("Index");
             }
             if (user == 1)
             {
-                System.Windows.Forms.MessageBox.Show("Word already exists");
+                TempData["Error"] = "Word already exists";
                 return RedirectToAction("Index");
             }
             Request.Files[Request.Files.Count - 1].SaveAs(Server.MapPath("~/audios/" + d.Audio));
