@@ -51,51 +51,60 @@ public class Tests
 
     string Url(ActionResult result) => ((RedirectResult)result).Url;
 
+    object Action(ActionResult result) => ((RedirectToRouteResult)result).RouteValues["action"];
+
     [Fact]
     public void RegisterThenLogInCheckTheNameAndSignOut()
     {
         var account = Join(new AccountController(new UserRepository()), "me.png");
-        account.RegisterRequest(new User { Name = "ann", Passwords = "pw" });
-        Upload.Verify(f => f.SaveAs("~/image/me.png"));
+        account.RegisterRequest(new User { Name = "ann", Email = "a@x", Passwords = "pw" });
+        var ann = Db.Users.Single();
+        Upload.Verify(f => f.SaveAs("~/image/" + ann.Picture));
+        Assert.NotEqual("pw", ann.Passwords);
         Assert.Equal("Error", ((ViewResult)account.LoginRequest("ann", "no")).ViewData["Error"]);
         Assert.Equal("/Home/Index", Url(account.LoginRequest("ann", "pw")));
-        Assert.Equal(new object[] { 1, "User", "me.png" }, Session.Values);
+        Assert.Equal(new object[] { 1, "User", ann.Picture }, Session.Values);
         Context.Setup(c => c.Request["UserName"]).Returns("ann");
         Assert.Equal(true, account.CheckUserName().Data);
         Join(new AdminController(new AdminRepository())).SignOut();
         Assert.Null(Session["id"] ?? Session["Type"]);
+        Join(account, "p.gif");
+        account.RegisterRequest(new User { Name = "ann" });
+        Assert.Equal("User Name Already Exist", account.TempData["Error"]);
+        account.RegisterRequest(new User { Name = "bob" });
+        Assert.Equal("Wrong file uploaded", account.TempData["Error"]);
+        Upload.Verify(f => f.SaveAs(It.IsAny<string>()), Times.Once());
     }
 
     [Fact]
-    public void RegisterAndAddWordRefuseWhatIsTakenAndOtherFiles()
+    public void OnlyAnAdminAddsListsEditsAndDeletesAWord()
     {
-        Seed(new User { Name = "ann", Email = "a@x" }, new Dictionary { Word = "glad" });
-        var users = new UserRepository();
-        var words = new AdminRepository();
-        Assert.Equal(1, users.RegisterRequest(new User { Name = "ann", Email = "b@x" }));
-        Assert.Equal(2, users.RegisterRequest(new User { Name = "bob", Email = "a@x" }));
-        Assert.Equal(3, users.RegisterRequest(new User { Name = "ann", Email = "a@x" }));
-        Assert.Equal(4, users.RegisterRequest(new User { Name = "bob", Picture = "p.gif" }));
-        Assert.Equal(1, words.AddWord(new Dictionary { Word = "glad", Audio = "b.mp3" }));
-        Assert.Equal(4, words.AddWord(new Dictionary { Word = "sad", Audio = "b.wav" }));
-    }
-
-    [Fact]
-    public void AdminAddsListsEditsAndDeletesAWord()
-    {
-        var admin = Join(new AdminController(new AdminRepository()), "glad.mp3");
-        Assert.Equal("/Dictionary/Dictionary", Url(admin.AddWord(new Dictionary { Synonyms = "a" }, new[] { "b", "c" })));
-        Upload.Verify(f => f.SaveAs("~/audios/glad.mp3"));
+        var admin = Join(new AdminController(new AdminRepository()), "b.wav");
+        var filter = new ActionExecutingContext { ActionDescriptor = new Mock<ActionDescriptor>().Object };
+        ((IActionFilter)admin).OnActionExecuting(filter);
+        Assert.Equal("/Account/Login", Url(filter.Result));
+        Session["Type"] = "Admin";
+        filter.Result = null;
+        ((IActionFilter)admin).OnActionExecuting(filter);
+        Assert.Null(filter.Result);
+        Assert.Equal("Index", Action(admin.AddWord(new Dictionary(), null)));
+        Assert.Equal("Wrong File Uplaoded", admin.TempData["Error"]);
+        Upload.Verify(f => f.SaveAs(It.IsAny<string>()), Times.Never());
+        Join(admin, "glad.mp3");
+        Assert.Equal("/Dictionary/Dictionary", Url(admin.AddWord(new Dictionary { Word = "glad", Synonyms = "a" }, new[] { "b", "c" })));
+        admin.AddWord(new Dictionary { Word = "glad" }, null);
+        Assert.Equal("Word already exists", admin.TempData["Error"]);
         var word = ((List<Dictionary>)Model(admin.Index())).Single();
+        Assert.NotEqual("glad.mp3", word.Audio);
+        Upload.Verify(f => f.SaveAs("~/audios/" + word.Audio));
         Assert.Equal("a,b,c", word.Synonyms);
         Assert.Single((List<Dictionary>)((ViewResult)admin.Update()).ViewData["Dic"]);
-        Assert.Single((List<Dictionary>)((ViewResult)admin.Delete()).ViewData["Dic"]);
         word = (Dictionary)Model(admin.UpdateWord(word.Id));
         word.Meaning = "joy";
         admin.Updates(word);
         Assert.Equal("joy", Db.Dictionaries.Single().Meaning);
         Seed(new UserWord { WordId = word.Id });
-        Assert.Equal("Delete", ((RedirectToRouteResult)admin.DeleteWord(word.Id + "")).RouteValues["action"]);
+        Assert.Equal("Delete", Action(admin.DeleteWord(word.Id + "")));
         Assert.Empty(Db.UserWords);
         Assert.Equal("/Dictionary/Search", Url(admin.DeleteWord(word.Id + "")));
     }
