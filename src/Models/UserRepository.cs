@@ -74,7 +74,7 @@ namespace Mini_Dic.Models
             {
                 return 4;
             }
-            u.Passwords = Crypto.HashPassword(u.Passwords);
+            u.Passwords = Crypto.HashPassword(u.Passwords ?? "");
             mdd.Users.Add(u);
             mdd.SaveChanges();
             return 0;
@@ -87,7 +87,7 @@ namespace Mini_Dic.Models
 
             try
             {
-                user_data = mdd.Users.Where(user => user.Name == Name).AsEnumerable().First(user => Crypto.VerifyHashedPassword(user.Passwords, Password));
+                user_data = mdd.Users.Where(user => user.Name == Name).AsEnumerable().First(user => Crypto.VerifyHashedPassword(user.Passwords, Password ?? ""));
             }
             catch
             {
