@@ -10,14 +10,14 @@ namespace Mini_Dic.Models
             mdd.UserDictionaries.Add(ud);
             mdd.SaveChanges();
         }
-        public bool DeleteDic(int WordId, int userId)
+        public bool DeleteDic(int DicId, int userId)
         {
-            UserDictionary ud = mdd.UserDictionaries.FirstOrDefault(x => x.Id == WordId && x.UserId == userId);
+            UserDictionary ud = mdd.UserDictionaries.FirstOrDefault(x => x.Id == DicId && x.UserId == userId);
             if (ud == null)
             {
                 return false;
             }
-            mdd.UserWords.RemoveRange(mdd.UserWords.Where(x => x.UserDicId == WordId));
+            mdd.UserWords.RemoveRange(mdd.UserWords.Where(x => x.UserDicId == DicId));
             mdd.UserDictionaries.Remove(ud);
             mdd.SaveChanges();
             return true;
