@@ -103,8 +103,8 @@ namespace Mini_Dic.Controllers
         public JsonResult CheckUserName()
         {
             string userName = Request["UserName"].ToString();
-            bool available = rep.checkUser(userName);
-            if(available)
+            bool taken = rep.checkUser(userName);
+            if(taken)
             {
                 return Json(true, JsonRequestBehavior.AllowGet);
             }
