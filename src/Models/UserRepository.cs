@@ -67,10 +67,9 @@ namespace Mini_Dic.Models
                 return 3;
 
             }
-            string validatePicture = u.Picture;
-            string extensions = System.IO.Path.GetExtension(validatePicture);
+            string extension = System.IO.Path.GetExtension(u.Picture);
 
-            if (extensions != ".png" && extensions != ".jpg")
+            if (extension != ".png" && extension != ".jpg")
             {
                 return 4;
             }
