@@ -25,7 +25,6 @@ namespace Mini_Dic.Controllers
         }
         public ActionResult Index()
         {
-            MiniDicDataEntities mdd = new MiniDicDataEntities();
             return View(mdd.Dictionaries.ToList());
         }
         [HttpPost]
