@@ -53,13 +53,13 @@ namespace Mini_Dic.Controllers
                     }
                 }
                 
-            int user = rep.AddWord(d);
-            if (user==4)
+            int data = rep.AddWord(d);
+            if (data==4)
             {
                 TempData["Error"] = "Wrong File Uplaoded";
                 return RedirectToAction("Index");
             }
-            if (user == 1)
+            if (data == 1)
             {
                 TempData["Error"] = "Word already exists";
                 return RedirectToAction("Index");
