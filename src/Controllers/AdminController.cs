@@ -89,8 +89,8 @@ namespace Mini_Dic.Controllers
         }
         public ActionResult DeleteWord(string WordId)
         {
-            bool d = rep.DeleteWord(WordId);
-            if (d)
+            bool deleted = rep.DeleteWord(WordId);
+            if (deleted)
             {
                 return RedirectToAction("Delete");
             }
